@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class EnemyField : MonoBehaviour {
+		Enemy enim;
+
+	void OnTriggerEnter(Collider other) {
+		// Uses whichever active Enemy Unity finds first, not necessarily this field's parent.
+		Enemy enit = FindObjectOfType (typeof(Enemy)) as Enemy;
+		if (other.gameObject.tag == "Player") {
+			enit.goodAttack = true;
+			// The parent must handle Activate, or Unity logs an error.
+			gameObject.transform.parent.gameObject.SendMessage("Activate");
+		}
+	}
+	
+	void OnTriggerExit(Collider other) {
+		if (other.gameObject.tag == "Player") {
+			
+			gameObject.transform.parent.gameObject.SendMessage("DeActivate");
+		}
+	}
+}
