@@ -1,6 +1,11 @@
 using UnityEngine;
 using System.Collections;
 
+public enum movementType {
+    Standing,
+    MovingBetweenPoints
+}
+
 public class Enemy : MonoBehaviour {
     public bool Agressive;
     public float Health;
