@@ -519,7 +519,7 @@ public class Enemy : MonoBehaviour {
             }
 
             if (PlayerController.attack2 && !takingDamage) {
-                
+                StartCoroutine(TakeDamage2());
             }
 
             if (PlayerController.attack3 && !takingDamage) {

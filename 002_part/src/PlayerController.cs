@@ -147,6 +147,10 @@ public class PlayerController : MonoBehaviour
 			{
 				transform.Translate(0, jumpSpeed*Time.deltaTime, 0);
 			}	
+			if(CFInput.GetButton("Jump") && !jumping)
+			{
+				StartCoroutine(JumpProcess());
+			}
 			/*Jump and Gravity*/
 			/*Jump and Gravity*/
 			/*Jump and Gravity*/
