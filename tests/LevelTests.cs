@@ -48,6 +48,61 @@ public class LevelTests {
         Assert.True(lvl.Images[1].activeSelf);
     }
 
+    [Fact]
+    public void L2_L3_M4IsWonByKillingTheFox() {
+        LevelManager lvl = LevelScene.Build();
+        PlayerPrefs.SetString("Missionrs", "M4");
+        Engine.Step(0.05f);
+        Assert.True(lvl.WildAnimal[26].activeSelf);
+        Assert.False(lvl.WildAnimal[0].activeSelf);
+        LevelScene.Hunt(lvl, lvl.WildAnimal[26]);
+        Assert.Equal("M5", PlayerPrefs.GetString("Missionrs"));
+        Assert.True(lvl.WildAnimal[0].activeSelf);
+    }
+
+    [Fact]
+    public void L2_L3_M6EnteredFromM5NeedsTwoOfEachTarget() {
+        LevelManager lvl = LevelScene.Build();
+        PlayerPrefs.SetString("Missionrs", "M5");
+        Engine.Step(0.05f);
+        Kill(lvl, 8, 3, 9);
+        Assert.Equal("M6", lvl.curMissions);
+        Assert.Equal((0, 0, 0), (lvl.targets, lvl.targets1, lvl.targets2));
+        Kill(lvl, 6, 12, 0);
+        Assert.Equal("M6", lvl.curMissions);
+        Assert.Equal(new[] { "1", "1", "1" }, lvl.targettext.Skip(11).Take(3).Select(t => t.text));
+        Kill(lvl, 19, 25, 13);
+        Assert.Equal("M7", PlayerPrefs.GetString("Missionrs"));
+    }
+
+    [Fact]
+    public void L10_BonusAddsItsAmountsAndIsGone() {
+        LevelManager lvl = LevelScene.Build();
+        var bonus = new GameObject("Bonus");
+        bonus.AddComponent<Collider>();
+        var thing = bonus.AddComponent<CollectableThing>();
+        thing.AmountOfScore = 40;
+        thing.AmountOfAddHealth = 10;
+        thing.AmountOfRemoveHealth = 4;
+        thing.AmountOfAddMaxHealth = 20;
+        thing.AmountOfRemoveMaxHealth = 5;
+        thing.AmountOfAddLives = 1;
+        Engine.Step(0.05f);
+        Engine.Touch(lvl.OurPlayer, bonus);
+        Engine.Step(0.05f);
+        Assert.Equal("40", lvl.Screentext.text);
+        Assert.Equal((106, 115, 4), (LevelManager.playerH, LevelManager.playerMH, LevelManager.lives));
+        Assert.Null(GameObject.Find("Bonus"));
+    }
+
+    // Kills the animals by their WildAnimal index, as the player's attacks would.
+    internal static void Kill(LevelManager lvl, params int[] animals) {
+        foreach (int i in animals) {
+            lvl.WildAnimal[i].GetComponent<Enemy>().Health = 0;
+        }
+        Engine.Step(0.15f);
+    }
+
     internal static int[] Enabled(Behaviour[] behaviours) {
         return Enumerable.Range(0, behaviours.Length).Where(i => behaviours[i].enabled).ToArray();
     }

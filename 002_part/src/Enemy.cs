@@ -394,6 +394,23 @@ public class Enemy : MonoBehaviour {
             LevelManager.playerH -= RemoveHealthForKilling;
 
         }
+        else if (Health <= 0 && !dead && EnemyPlayer.gameObject.layer == 22) {
+            dead = true;
+            GetComponent<Animation>().clip = dieAnimation;
+            GetComponent<Animation>().wrapMode = WrapMode.ClampForever;
+            GetComponent<Animation>().Play();
+
+            LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
+
+            lvl.UpdateScr(25);
+            lvl.Updatehealths(15);
+            lvl.fox = false;
+            StartCoroutine(enemydead());
+            Play_FailSound();
+            LevelManager.playerH += AddHealthForKilling;
+            LevelManager.playerH -= RemoveHealthForKilling;
+
+        }
 
         if (move && !firstMove) {
             firstMove = true;

@@ -403,6 +403,11 @@ public class LevelManager : MonoBehaviour
         prevScore = prevScore + scr;
         scorePoints = prevScore;
     }
+    void BonusCollected()
+    {
+        UpdateScr(score);
+        score = 0;
+    }
   
     IEnumerator WaitThreeSeconds()
     {
@@ -764,7 +769,7 @@ public class LevelManager : MonoBehaviour
             }
             if (fox == false)
             {
-                UpdateTarget1(1);
+                UpdateTarget(1);
                 fox = true;
             }
 
@@ -837,6 +842,7 @@ public class LevelManager : MonoBehaviour
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M6");
                 curMissions = PlayerPrefs.GetString("Missionrs");
+                m2var = true;
                 
             }
 
