@@ -384,9 +384,8 @@ namespace UnityEngine {
 
         // Clears the scene and every stand-in's state, as a fresh start of the player does.
         public static void Reset() {
-            objects.Clear();
-            routines.Clear();
-            contacts.Clear();
+            Clear();
+            SceneManagement.SceneManager.active = 0;
             now = 0;
             frame = 0;
             Time.timeScale = 1;
@@ -403,6 +402,15 @@ namespace UnityEngine {
             AppLovin.Reset();
             AppTrackerUnitySDK.AppTrackerAndroid.Reset();
             ChartboostSDK.Chartboost.Reset();
+        }
+
+        internal static void Clear() {
+            foreach (var go in objects) {
+                go.destroyed = true;
+            }
+            objects.Clear();
+            routines.Clear();
+            contacts.Clear();
         }
 
         // Plays frames of the given length for the given real time: Start before a behaviour's
@@ -539,5 +547,22 @@ namespace UnityEngine.UI {
 }
 
 namespace UnityEngine.SceneManagement {
-    public static class SceneManager { }
+    public struct Scene {
+        public int buildIndex { get; internal set; }
+    }
+
+    // No scene files here: loading clears the scene's objects and makes that build index the
+    // active scene's; the host builds the scene anew.
+    public static class SceneManager {
+        internal static int active;
+
+        public static Scene GetActiveScene() {
+            return new Scene { buildIndex = active };
+        }
+
+        public static void LoadScene(int sceneBuildIndex) {
+            Engine.Clear();
+            active = sceneBuildIndex;
+        }
+    }
 }

@@ -16,7 +16,7 @@ public class allAds : MonoBehaviour
 
      void Start ()
     {     
-
+        LoadAdsInterstitial();
     }
 
     // Update is called once per frame

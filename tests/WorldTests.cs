@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class WorldTests {
+    [Fact]
+    public void W2_GameOverLoopsItsMusicAndItsButtonsLoadScenes() {
+        Engine.Reset();
+        SceneManager.LoadScene(2);
+        AudioSource music = ShowGameOver();
+        Assert.True(music.isPlaying && music.loop);
+        Assert.Same(music.GetComponent<GameOver>().gameOverMusic, music.clip);
+
+        GUI.Click("Try Again");
+        Engine.Step(0.05f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Null(GameObject.Find("Game over"));
+
+        ShowGameOver();
+        GUI.Click("Main Menu");
+        Engine.Step(0.05f);
+        Assert.Equal(0, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    static AudioSource ShowGameOver() {
+        var screen = new GameObject("Game over");
+        var music = screen.AddComponent<AudioSource>();
+        screen.AddComponent<GameOver>().gameOverMusic = new AudioClip();
+        Engine.Step(0.05f);
+        return music;
+    }
+}
