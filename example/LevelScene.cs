@@ -105,13 +105,18 @@ public static class LevelScene {
         return new GameObject(name).AddComponent<T>();
     }
 
+    // The player walks up to the animal, into its EnemyField and its own trigger; returns the field.
+    public static GameObject Approach(LevelManager lvl, GameObject animal) {
+        GameObject field = GameObject.Find(animal.name + " field");
+        lvl.OurPlayer.transform.position = animal.transform.position + new Vector3(0, 0, -2);
+        Engine.Touch(lvl.OurPlayer, field);
+        Engine.Touch(lvl.OurPlayer, animal);
+        return field;
+    }
+
     // The player walks up to the animal, bites it (Fire1) until it dies and eats it (Fire2).
     public static void Hunt(LevelManager lvl, GameObject animal) {
-        GameObject player = lvl.OurPlayer;
-        GameObject field = GameObject.Find(animal.name + " field");
-        player.transform.position = animal.transform.position + new Vector3(0, 0, -2);
-        Engine.Touch(player, field);
-        Engine.Touch(player, animal);
+        GameObject field = Approach(lvl, animal);
         CFInput.Hold("Fire1", true);
         var enemy = animal.GetComponent<Enemy>();
         for (int i = 0; i < 400 && enemy.Health > 0; i++) {
@@ -121,8 +126,8 @@ public static class LevelScene {
         CFInput.Hold("Fire2", true);
         Engine.Step(3.5f);
         CFInput.Hold("Fire2", false);
-        Engine.Leave(player, animal);
-        Engine.Leave(player, field);
+        Engine.Leave(lvl.OurPlayer, animal);
+        Engine.Leave(lvl.OurPlayer, field);
     }
 
     public static string Hud(LevelManager lvl) {

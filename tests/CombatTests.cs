@@ -37,4 +37,149 @@ public class CombatTests {
         Assert.True(body.useGravity);
         Assert.Equal(7f * 0.5f, fox.position.y, 3);
     }
+
+    [Fact]
+    public void P1_OneAttackAtATimeAndFire2Fire3OnlyWhenAllowed() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(0.05f);
+        var fox = lvl.OurPlayer.GetComponent<PlayerController>();
+        CFInput.Hold("Fire2", true);
+        CFInput.Hold("Fire3", true);
+        Engine.Step(0.05f);
+        Assert.False(PlayerController.attack2 || PlayerController.attack3);
+        CFInput.Hold("Fire1", true);
+        Engine.Step(0.05f);
+        Assert.True(PlayerController.attack);
+        Assert.Same(fox.attackAnimation, fox.GetComponent<Animation>().clip);
+        Assert.Same(fox.SoundOfAttack, fox.GetComponent<AudioSource>().clip);
+        CFInput.Hold("Fire1", false);
+        fox.useAtack3 = true;
+        Engine.Step(1.3f);
+        Assert.True(PlayerController.attack);
+        Assert.False(PlayerController.attack3);
+        Engine.Step(0.3f);
+        Assert.False(PlayerController.attack);
+        Assert.True(PlayerController.attack3);
+        Assert.False(PlayerController.attack2);
+    }
+
+    [Fact]
+    public void P2_EatingAfterAKillRewardsOnce() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(40f);
+        LevelTests.Kill(lvl, 5);
+        var fox = lvl.OurPlayer.GetComponent<PlayerController>();
+        Assert.True(lvl.eatbar.activeSelf && fox.useAtack2);
+        (string score, int health, float timer) = (lvl.Screentext.text, lvl.PlayerHealth, lvl.fuel.size);
+        CFInput.Hold("Fire2", true);
+        Engine.Step(2.9f);
+        Assert.True(lvl.eatbar.activeSelf);
+        Engine.Step(0.2f);
+        Assert.False(lvl.eatbar.activeSelf || fox.useAtack2);
+        Assert.Equal(int.Parse(score) + 25, int.Parse(lvl.Screentext.text));
+        Assert.Equal(health + 10, lvl.PlayerHealth);
+        Assert.Equal(timer + (15f - 3.1f) / 150, lvl.fuel.size, 3);
+        Assert.Equal(1, fox.fuel.size);
+    }
+
+    [Fact]
+    public void P3_DieTakesOneLifeAndRestoresHealthAfterWaitAfterDeath() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(0.05f);
+        var fox = lvl.OurPlayer.GetComponent<PlayerController>();
+        LevelManager.playerH = 30;
+        lvl.OurPlayer.SendMessage("Die");
+        Assert.Equal(2, LevelManager.lives);
+        Assert.Same(fox.dieAnimation, fox.GetComponent<Animation>().clip);
+        Assert.Equal(WrapMode.Loop, fox.GetComponent<Animation>().wrapMode);
+        Engine.Step(0.5f);
+        lvl.OurPlayer.SendMessage("Die");
+        Assert.Equal(2, LevelManager.lives);
+        Assert.Equal(30, LevelManager.playerH);
+        Engine.Step(0.6f);
+        Assert.Equal(100, LevelManager.playerH);
+        Assert.False(fox.GetComponent<Animation>().isPlaying);
+    }
+
+    [Fact]
+    public void E1_HealthIsCappedAndRegeneratesOnlyWhenEnabled() {
+        LevelManager lvl = LevelScene.Build();
+        var cow = lvl.WildAnimal[0].GetComponent<Enemy>();
+        cow.Health = 50;
+        Engine.Step(0.05f);
+        Assert.Equal(30, cow.Health);
+        cow.Health = 10;
+        Engine.Step(1f);
+        Assert.Equal(10, cow.Health);
+        cow.EnableRegeneration = true;
+        cow.RegenerationPerSecond = 5;
+        Engine.Step(1f);
+        Assert.Equal(15, cow.Health, 3);
+    }
+
+    [Fact]
+    public void E2_APatrolGoesToItsPointAndTurnsBack() {
+        LevelManager lvl = LevelScene.Build();
+        GameObject stag = lvl.WildAnimal[4];
+        var enemy = stag.GetComponent<Enemy>();
+        Vector3 start = stag.transform.position;
+        enemy.Movement = movementType.MovingBetweenPoints;
+        enemy.PointToGo = start + new Vector3(10, 0, 0);
+        enemy.MovementSpeed = 5;
+        Engine.Step(1f);
+        Assert.Equal(start.x + 5, stag.transform.position.x, 0);
+        Assert.Same(enemy.runAnimation, stag.GetComponent<Animation>().clip);
+        Assert.Equal(1, (stag.transform.rotation * new Vector3(0, 0, 1)).x, 3);
+        Engine.Step(1.5f);
+        Assert.InRange(stag.transform.position.x, start.x + 5, start.x + 8);
+        Assert.Equal(-1, (stag.transform.rotation * new Vector3(0, 0, 1)).x, 3);
+    }
+
+    [Fact]
+    public void E3_TheFieldRousesOnlyAnAgressiveEnemyWhichHitsOnlyInReach() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(0.05f);
+        LevelScene.Approach(lvl, lvl.WildAnimal[5]);
+        Engine.Step(2f);
+        Assert.Equal(100, LevelManager.playerH);
+
+        GameObject wolf = lvl.WildAnimal[3];
+        GameObject field = GameObject.Find(wolf.name + " field");
+        lvl.OurPlayer.transform.position = wolf.transform.position + new Vector3(0, 0, -2);
+        Engine.Touch(lvl.OurPlayer, field);
+        Engine.Step(1.5f);
+        Assert.Equal(100, LevelManager.playerH);
+        Assert.Same(wolf.GetComponent<Enemy>().attackAnimation, wolf.GetComponent<Animation>().clip);
+        Assert.Equal(-1, (wolf.transform.rotation * new Vector3(0, 0, 1)).z, 3);
+        Engine.Touch(lvl.OurPlayer, wolf);
+        Engine.Step(1f);
+        Assert.Equal((90, 90), (LevelManager.playerH, lvl.PlayerHealth));
+        Engine.Leave(lvl.OurPlayer, wolf);
+        Engine.Step(2f);
+        Assert.Equal(90, LevelManager.playerH);
+        Engine.Leave(lvl.OurPlayer, field);
+        Engine.Step(0.05f);
+        Assert.Same(wolf.GetComponent<Enemy>().idleAnimation, wolf.GetComponent<Animation>().clip);
+    }
+
+    [Fact]
+    public void E5_L7_AKillRewardsShowsTheEatBarAndCam2ThenHidesTheEnemy() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(7f);
+        GameObject cow = lvl.WildAnimal[0];
+        int health = lvl.PlayerHealth;
+        LevelTests.Kill(lvl, 0);
+        Assert.False(lvl.cow);
+        Assert.Equal(("25", health + 10), (lvl.Screentext.text, lvl.PlayerHealth));
+        Assert.True(lvl.eatbar.activeSelf && lvl.Cam2.enabled && cow.activeSelf);
+        Engine.Step(4.7f);
+        Assert.True(lvl.Cam2.enabled && cow.activeSelf);
+        Engine.Step(0.3f);
+        Assert.False(lvl.eatbar.activeSelf || lvl.Cam2.enabled || cow.activeSelf);
+        Assert.Equal(("50", health + 15), (lvl.Screentext.text, lvl.PlayerHealth));
+
+        LevelTests.Kill(lvl, 11);
+        Assert.False(lvl.deer);
+        Assert.Equal(("75", health + 15), (lvl.Screentext.text, lvl.PlayerHealth));
+    }
 }

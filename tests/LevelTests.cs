@@ -95,6 +95,82 @@ public class LevelTests {
         Assert.Null(GameObject.Find("Bonus"));
     }
 
+    [Fact]
+    public void L4_L5_TimerRunsDownWarnsThenTimeOutFailsTheLevel() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(15f);
+        Assert.Equal(0.9f, lvl.fuel.size, 2);
+        Assert.DoesNotContain(5, Enabled(lvl.Canvases));
+        Engine.Step(122f);
+        Assert.Contains(5, Enabled(lvl.Canvases));
+        Engine.Step(13f);
+        Assert.Equal(0, lvl.levelDecsion);
+        Engine.Step(2.9f);
+        Assert.DoesNotContain(0, Enabled(lvl.Canvases));
+        Engine.Step(0.2f);
+        Assert.Contains(0, Enabled(lvl.Canvases));
+        Assert.Equal(0, Time.timeScale);
+    }
+
+    [Fact]
+    public void L6_L5_HitsLowerTheHealthBarWarnAndFailTheLevel() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(0.05f);
+        lvl.WildAnimal[3].GetComponent<Enemy>().Damage = 40;
+        LevelScene.Approach(lvl, lvl.WildAnimal[3]);
+        Engine.Step(0.5f);
+        Assert.Equal(0.6f, lvl.bar.size, 3);
+        Assert.DoesNotContain(6, Enabled(lvl.Canvases));
+        Engine.Step(1f);
+        Assert.Contains(6, Enabled(lvl.Canvases));
+        Engine.Step(1f);
+        Assert.Equal(2, LevelManager.lives);
+        Engine.Step(1f);
+        Assert.Equal(100, LevelManager.playerH);
+        Assert.DoesNotContain(6, Enabled(lvl.Canvases));
+        Assert.DoesNotContain(0, Enabled(lvl.Canvases));
+        Engine.Step(2f);
+        Assert.Contains(0, Enabled(lvl.Canvases));
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(2, LevelManager.lives);
+    }
+
+    [Fact]
+    public void L8_TheMateHidesAndShowsCanvas7ForFiveSeconds() {
+        LevelManager lvl = LevelScene.Build();
+        Engine.Step(0.05f);
+        var mate = new GameObject("Mate") { tag = "Canvasactive" };
+        mate.AddComponent<Collider>();
+        Engine.Touch(lvl.OurPlayer, mate);
+        Engine.Step(0.1f);
+        Assert.False(mate.activeSelf);
+        Assert.Contains(7, Enabled(lvl.Canvases));
+        Engine.Step(4.8f);
+        Assert.Contains(7, Enabled(lvl.Canvases));
+        Engine.Step(0.3f);
+        Assert.DoesNotContain(7, Enabled(lvl.Canvases));
+    }
+
+    [Fact]
+    public void L9_TwoChildFoxesBroughtHomeWinM7() {
+        LevelManager lvl = LevelScene.Build();
+        PlayerPrefs.SetString("Missionrs", "M7");
+        Engine.Step(0.05f);
+        Assert.True(lvl.foxobj[0].activeSelf && lvl.foxobj[1].activeSelf);
+        Engine.Touch(lvl.gameObject, lvl.foxobj[0]);
+        Engine.Step(0.1f);
+        Assert.False(lvl.foxobj[0].activeSelf);
+        Assert.True(lvl.foxobj[2].activeSelf);
+        Assert.Equal("1", lvl.targettext[14].text);
+        Assert.Contains(8, Enabled(lvl.Canvases));
+        Engine.Step(5f);
+        Assert.DoesNotContain(8, Enabled(lvl.Canvases));
+        Engine.Touch(lvl.gameObject, lvl.foxobj[1]);
+        Engine.Step(0.1f);
+        Assert.True(lvl.foxobj[5].activeSelf);
+        Assert.Equal("M8", PlayerPrefs.GetString("Missionrs"));
+    }
+
     // Kills the animals by their WildAnimal index, as the player's attacks would.
     internal static void Kill(LevelManager lvl, params int[] animals) {
         foreach (int i in animals) {

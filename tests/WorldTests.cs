@@ -4,6 +4,22 @@ using Xunit;
 
 public class WorldTests {
     [Fact]
+    public void W1_ATouchedPlatformIsGoneAfterCrashAfter() {
+        Engine.Reset();
+        var player = new GameObject("Fox") { tag = "Player" };
+        player.AddComponent<Collider>();
+        var platform = new GameObject("Platform");
+        platform.AddComponent<Collider>();
+        platform.AddComponent<CrashingPlatform>().CrashAfter = 2;
+        Engine.Step(0.05f);
+        Engine.Touch(player, platform);
+        Engine.Step(1.9f);
+        Assert.NotNull(GameObject.Find("Platform"));
+        Engine.Step(0.2f);
+        Assert.Null(GameObject.Find("Platform"));
+    }
+
+    [Fact]
     public void W2_GameOverLoopsItsMusicAndItsButtonsLoadScenes() {
         Engine.Reset();
         SceneManager.LoadScene(2);
