@@ -14,11 +14,7 @@ namespace UnityEngine {
         public virtual string name { get; set; }
 
         public static void Destroy(Object obj) {
-            if (obj is GameObject go) {
-                Engine.Remove(go);
-            } else if (obj is Component component) {
-                component.gameObject.components.Remove(component);
-            }
+            Engine.Remove((GameObject)obj);
         }
 
         // A copy of the object and its components (the children stay behind), at the given place.
@@ -189,8 +185,6 @@ namespace UnityEngine {
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
         public static Vector3 Cross(Vector3 a, Vector3 b) => new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-
-        public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
     }
 
     public struct Quaternion {
