@@ -148,15 +148,14 @@ public class CombatTests {
         lvl.OurPlayer.transform.position = wolf.transform.position + new Vector3(0, 0, -2);
         Engine.Touch(lvl.OurPlayer, field);
         Engine.Step(1.5f);
-        Assert.Equal(100, LevelManager.playerH);
+        Assert.Equal((80, 80), (LevelManager.playerH, lvl.PlayerHealth));
+        Assert.False(lvl.WildAnimal[0].GetComponent<Enemy>().goodAttack);
         Assert.Same(wolf.GetComponent<Enemy>().attackAnimation, wolf.GetComponent<Animation>().clip);
         Assert.Equal(-1, (wolf.transform.rotation * new Vector3(0, 0, 1)).z, 3);
         Engine.Touch(lvl.OurPlayer, wolf);
-        Engine.Step(1f);
-        Assert.Equal((90, 90), (LevelManager.playerH, lvl.PlayerHealth));
         Engine.Leave(lvl.OurPlayer, wolf);
         Engine.Step(2f);
-        Assert.Equal(90, LevelManager.playerH);
+        Assert.Equal(80, LevelManager.playerH);
         Engine.Leave(lvl.OurPlayer, field);
         Engine.Step(0.05f);
         Assert.Same(wolf.GetComponent<Enemy>().idleAnimation, wolf.GetComponent<Animation>().clip);

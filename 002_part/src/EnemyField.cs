@@ -4,8 +4,7 @@ public class EnemyField : MonoBehaviour {
 		Enemy enim;
 
 	void OnTriggerEnter(Collider other) {
-		// Uses whichever active Enemy Unity finds first, not necessarily this field's parent.
-		Enemy enit = FindObjectOfType (typeof(Enemy)) as Enemy;
+		Enemy enit = gameObject.transform.parent.GetComponent<Enemy> ();
 		if (other.gameObject.tag == "Player") {
 			enit.goodAttack = true;
 			// The parent must handle Activate, or Unity logs an error.
