@@ -133,6 +133,13 @@ public class CombatTests {
         Engine.Step(1.5f);
         Assert.InRange(stag.transform.position.x, start.x + 5, start.x + 8);
         Assert.Equal(-1, (stag.transform.rotation * new Vector3(0, 0, 1)).x, 3);
+        float x = stag.transform.position.x;
+        enemy.Agressive = true;
+        stag.SendMessage("Activate");
+        Engine.Step(3f);
+        stag.SendMessage("DeActivate");
+        Engine.Step(0.05f);
+        Assert.Equal(x - 0.25f, stag.transform.position.x, 2);
     }
 
     [Fact]

@@ -506,6 +506,7 @@ public class Enemy : MonoBehaviour {
             }
         } else {
             move = false;
+            startTime += Time.deltaTime;
         }
 
 
