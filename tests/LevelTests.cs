@@ -24,7 +24,9 @@ public class LevelTests {
 
         lvl = LevelScene.Build();
         PlayerPrefs.SetString("Missionrs", "M3");
+        PlayerPrefs.SetInt("TotalScore", 500);
         Engine.Step(0.05f);
+        Assert.Equal((500, "500"), (PlayerPrefs.GetInt("TotalScore"), lvl.Screentext.text));
         Assert.Equal("M3", lvl.curMissions);
         Assert.True(lvl.Images[2].activeSelf);
         Assert.False(lvl.Images[0].activeSelf);

@@ -145,14 +145,14 @@ public class LevelManager : MonoBehaviour
 
         playerH = PlayerHealth;
         totaltargets = targets;
-        totalTime = timeRemaining;
         timeRemaining = 150f;
+        totalTime = timeRemaining;
+        prevScore = PlayerPrefs.GetInt("TotalScore");
         scorePoints = prevScore;
 
         Setscore();
         playerH = PlayerStartHealth;
         playerMH = PlayerMaxHealth;
-        prevScore = PlayerPrefs.GetInt("TotalScore");
         for (s1 = 0; s1 < 26; s1++)
         {
             WildAnimal[s1].SetActive(true);
