@@ -52,6 +52,12 @@ public class AdsTests {
         Assert.Equal("M2", lvl.curMissions);
         Assert.Equal("", Shown(() => Engine.Step(1.8f)));
         Assert.Equal("Unity Ads", Shown(() => Engine.Step(0.3f)));
+
+        lvl = LevelScene.Build();
+        Application.platform = RuntimePlatform.Android;
+        Engine.Step(0.05f);
+        lvl.levelDecsion = 1;
+        Assert.Equal("Unity Ads", Shown(() => Engine.Step(2.5f)));
     }
 
     // On Android with every network loaded, the ads that each call in turn shows.

@@ -6,6 +6,7 @@ using UnityEngine.UI;
 public class LevelManager : MonoBehaviour
 {
     private bool levelfailed;
+    private bool levelwon;
     private PlayerController playercon;
     public bool isBusy;
     public Text Screentext;
@@ -509,9 +510,10 @@ public class LevelManager : MonoBehaviour
             StartCoroutine(Mate());
             mate = false;
         }
-        if (levelDecsion == 1)
+        if (levelDecsion == 1 && !levelwon)
         {
             StartCoroutine(WaitThreeSeconds());
+            levelwon = true;
         }
         if (levelDecsion == 0 && !levelfailed)
         {
