@@ -35,8 +35,6 @@ public class Enemy : MonoBehaviour {
 
     private Transform target;
 
-    PlayerController eat;
-
 
     public movementType Movement;
 
@@ -81,16 +79,9 @@ public class Enemy : MonoBehaviour {
 
     void Start() {
         target = GameObject.FindGameObjectWithTag("Player").transform;
-        LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         startPoint = transform.position;
         startTime = Time.time;
         soundPlayed = false;
-
-        EnemyHealth eheal = FindObjectOfType(typeof(EnemyHealth)) as EnemyHealth;
-
-        startPoint = transform.position;
-        startTime = Time.time;
     }
 
     void Play_FailSound() {
@@ -123,10 +114,10 @@ public class Enemy : MonoBehaviour {
 
     IEnumerator enemydead() {
         LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
-        PlayerController eat = FindObjectOfType(typeof(PlayerController)) as PlayerController;
+        PlayerController player = FindObjectOfType(typeof(PlayerController)) as PlayerController;
         Instantiate(lvl.backgroundeffect, EnemyPlayer.transform.position, EnemyPlayer.transform.rotation);
         lvl.eatbar.SetActive(true);
-        eat.useAtack2 = true;
+        player.useAtack2 = true;
         if (isbusy == false) {
             lvl.Cam1.enabled = false;
             lvl.Cam2.enabled = true;
@@ -139,7 +130,7 @@ public class Enemy : MonoBehaviour {
             lvl.UpdateScr(25);
             lvl.gameplayobj.SetActive(true);
             lvl.eatbar.SetActive(false);
-            eat.useAtack2 = false;
+            player.useAtack2 = false;
             isbusy = true;
 
         }
@@ -466,9 +457,7 @@ public class Enemy : MonoBehaviour {
         if (activeEn && !dead && LevelManager.playerH > 0) {
             transform.LookAt(GameObject.FindGameObjectWithTag("Player").transform);
 
-            Transform target2 = GameObject.FindGameObjectWithTag("Player").transform;
-
-            Vector3 direction = new Vector3(Mathf.Abs(0), 0, 0);
+            Vector3 direction = Vector3.zero;
             dist = Vector3.Distance(target.position, transform.position);
             if (dist >= 10) { transform.Translate(direction * Time.deltaTime); }
 
@@ -529,8 +518,6 @@ public class Enemy : MonoBehaviour {
     }
 
     void OnTriggerStay(Collider other) {
-        EnemyHealth ehealth = FindObjectOfType(typeof(EnemyHealth)) as EnemyHealth;
-
         if (other.gameObject.tag == "Player") {
             if (PlayerController.attack && !takingDamage) {
                 StartCoroutine(TakeDamage());

@@ -172,6 +172,7 @@ namespace UnityEngine {
             this.z = z;
         }
 
+        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 up => new Vector3(0, 1, 0);
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
         public Vector3 normalized => this / magnitude;
