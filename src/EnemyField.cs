@@ -1,12 +1,10 @@
 using UnityEngine;
 
 public class EnemyField : MonoBehaviour {
-		Enemy enim;
-
 	void OnTriggerEnter(Collider other) {
-		Enemy enit = gameObject.transform.parent.GetComponent<Enemy> ();
+		Enemy enemy = gameObject.transform.parent.GetComponent<Enemy> ();
 		if (other.gameObject.tag == "Player") {
-			enit.goodAttack = true;
+			enemy.goodAttack = true;
 			// The parent must handle Activate, or Unity logs an error.
 			gameObject.transform.parent.gameObject.SendMessage("Activate");
 		}
