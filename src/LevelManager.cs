@@ -502,7 +502,7 @@ public class LevelManager : MonoBehaviour
         if (Cam2.enabled)
         {
             Cam2.transform.LookAt(OurPlayer.transform.position);
-            Cam2.transform.RotateAround(OurPlayer.transform.position, new Vector3(0f, 1, 0f), Time.deltaTime * 5f);
+            Cam2.transform.RotateAround(OurPlayer.transform.position, Vector3.up, Time.deltaTime * 5f);
         }
 
         if (mate == true)
@@ -534,12 +534,10 @@ public class LevelManager : MonoBehaviour
 
         if (playerH <= 20 && playerH >15)
         {
-            Canvas cn = Canvases[6].GetComponent<Canvas>();
             Canvases[6].enabled = true;
         }
         else if (playerH >20)
         {
-            Canvas cn = Canvases[6].GetComponent<Canvas>();
             Canvases[6].enabled = false;
         }
 
@@ -555,12 +553,10 @@ public class LevelManager : MonoBehaviour
 
         if (timeRemaining <= 15 && timeRemaining > 10)
         {
-            Canvas cn = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = true;
         }
         else if (timeRemaining > 15)
         {
-            Canvas cn = Canvases[5].GetComponent<Canvas>();
             Canvases[5].enabled = false;
         }
 
