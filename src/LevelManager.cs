@@ -349,34 +349,34 @@ public class LevelManager : MonoBehaviour
     }
 
 
-    public void UpdateTarget(int targ)
+    public void UpdateTarget(int count)
     {
-        targets = targets + targ;
+        targets = targets + count;
     }
-    public void UpdateTarget1(int targt)
+    public void UpdateTarget1(int count)
     {
-        targets1 = targets1 + targt;
+        targets1 = targets1 + count;
     }
-    public void UpdateTarget2(int targts)
+    public void UpdateTarget2(int count)
     {
-        targets2 = targets2 + targts;
+        targets2 = targets2 + count;
     }
-    public void UpdateTarget3(int targtrs)
+    public void UpdateTarget3(int count)
     {
-        targets3 = targets3 + targtrs;
+        targets3 = targets3 + count;
     }
-    public void Updatehealth(int helth)
+    public void Updatehealth(int damage)
     {
-        PlayerHealth = PlayerHealth - helth;
+        PlayerHealth = PlayerHealth - damage;
         bar.size = PlayerHealth / 100f;
     }
-    public void Updatehealths(float helths)
+    public void Updatehealths(float seconds)
     {
-        timeRemaining = timeRemaining + helths;
+        timeRemaining = timeRemaining + seconds;
     }
-    public void Updatehealthrs( int halths)
+    public void Updatehealthrs(int amount)
     {
-        PlayerHealth = PlayerHealth + halths;
+        PlayerHealth = PlayerHealth + amount;
         playerH = PlayerHealth;
         bar.size = PlayerHealth / 100f;
     }
@@ -396,12 +396,12 @@ public class LevelManager : MonoBehaviour
         PlayerPrefs.SetInt("TotalScore", scorePoints);
         completed = true;
     }
-    public void UpdateScr(int scr)
+    public void UpdateScr(int points)
     {
-        pausescore = pausescore + scr;
-        congscore = congscore + scr;
-        failscore = failscore + scr;
-        prevScore = prevScore + scr;
+        pausescore = pausescore + points;
+        congscore = congscore + points;
+        failscore = failscore + points;
+        prevScore = prevScore + points;
         scorePoints = prevScore;
     }
     void BonusCollected()
