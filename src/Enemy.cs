@@ -125,8 +125,8 @@ public class Enemy : MonoBehaviour {
             yield return new WaitForSeconds(5);
             lvl.Cam1.enabled = true;
             lvl.Cam2.enabled = false;
-            lvl.Updatehealths(20);
-            lvl.Updatehealthrs(5);
+            lvl.UpdateTime(20);
+            lvl.AddHealth(5);
             lvl.UpdateScr(25);
             lvl.gameplayobj.SetActive(true);
             lvl.eatbar.SetActive(false);
@@ -157,8 +157,8 @@ public class Enemy : MonoBehaviour {
 			LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
-            lvl.Updatehealthrs(10);
+            lvl.UpdateTime(15);
+            lvl.AddHealth(10);
             lvl.cow = false;
 			
             
@@ -176,7 +176,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.zebra = false;
             StartCoroutine(enemydead());
@@ -194,7 +194,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-			lvl.Updatehealths(15);
+			lvl.UpdateTime(15);
             
             lvl.crocodile = false;
             StartCoroutine(enemydead());
@@ -216,7 +216,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.wolf = false;
             StartCoroutine(enemydead());
@@ -234,7 +234,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
 
            
             lvl.stag = false;
@@ -253,8 +253,8 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
-            lvl.Updatehealthrs(10);
+            lvl.UpdateTime(15);
+            lvl.AddHealth(10);
             lvl.rabbit = false;
             StartCoroutine(enemydead());
             Play_FailSound();
@@ -271,7 +271,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.bear = false;
             StartCoroutine(enemydead());
@@ -289,7 +289,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.goat = false;
             StartCoroutine(enemydead());
@@ -307,7 +307,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.rhino = false;
             StartCoroutine(enemydead());
@@ -325,7 +325,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             lvl.tiger = false;
             StartCoroutine(enemydead());
             Play_FailSound();
@@ -341,7 +341,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             
             lvl.gorilla = false;
             StartCoroutine(enemydead());
@@ -359,7 +359,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
 
             lvl.deer = false;
             StartCoroutine(enemydead());
@@ -377,7 +377,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             lvl.cheetah = false;
             StartCoroutine(enemydead());
             Play_FailSound();
@@ -394,7 +394,7 @@ public class Enemy : MonoBehaviour {
             LevelManager lvl = FindObjectOfType(typeof(LevelManager)) as LevelManager;
 
             lvl.UpdateScr(25);
-            lvl.Updatehealths(15);
+            lvl.UpdateTime(15);
             lvl.fox = false;
             StartCoroutine(enemydead());
             Play_FailSound();

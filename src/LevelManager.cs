@@ -370,11 +370,11 @@ public class LevelManager : MonoBehaviour
         PlayerHealth = PlayerHealth - damage;
         bar.size = PlayerHealth / 100f;
     }
-    public void Updatehealths(float seconds)
+    public void UpdateTime(float seconds)
     {
         timeRemaining = timeRemaining + seconds;
     }
-    public void Updatehealthrs(int amount)
+    public void AddHealth(int amount)
     {
         PlayerHealth = PlayerHealth + amount;
         playerH = PlayerHealth;

@@ -132,8 +132,8 @@ public class PlayerController : MonoBehaviour
 		{
    		 lvl.eatbar.SetActive(false);
 		 lvl.UpdateScr(25);
-		 lvl.Updatehealths(15.0f);
-         lvl.Updatehealthrs(10);
+		 lvl.UpdateTime(15.0f);
+         lvl.AddHealth(10);
 		 fuel.size = timeRemaining;
 		 useAtack2 = false;
 		}
