@@ -410,7 +410,7 @@ public class LevelManager : MonoBehaviour
         score = 0;
     }
   
-    IEnumerator WaitThreeSeconds()
+    IEnumerator ShowWinAd()
     {
         yield return new WaitForSeconds(2f);
        
@@ -419,7 +419,7 @@ public class LevelManager : MonoBehaviour
         
     }
     public GameObject[] foxobj;
-    IEnumerator WaitTwoSeconds()
+    IEnumerator ShowFailScreen()
     {
         Cam1.enabled = false;
         Cam2.enabled = true;
@@ -512,13 +512,13 @@ public class LevelManager : MonoBehaviour
         }
         if (levelDecsion == 1 && !levelwon)
         {
-            StartCoroutine(WaitThreeSeconds());
+            StartCoroutine(ShowWinAd());
             levelwon = true;
         }
         if (levelDecsion == 0 && !levelfailed)
         {
 
-            StartCoroutine(WaitTwoSeconds());
+            StartCoroutine(ShowFailScreen());
            
             levelfailed = true;
         }
@@ -605,7 +605,7 @@ public class LevelManager : MonoBehaviour
                 Play_WIN();
 
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M2");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -661,7 +661,7 @@ public class LevelManager : MonoBehaviour
 
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 Play_WIN();
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetString("Missionrs", "M3");
                 curMissions = PlayerPrefs.GetString("Missionrs");
                 
@@ -722,7 +722,7 @@ public class LevelManager : MonoBehaviour
                 Play_WIN();
 
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M4");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -776,7 +776,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M5");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -835,7 +835,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
 
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M6");
@@ -893,7 +893,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M7");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -957,7 +957,7 @@ public class LevelManager : MonoBehaviour
 
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 Play_WIN();
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetString("Missionrs", "M8");
                 curMissions = PlayerPrefs.GetString("Missionrs");
                 
@@ -1021,7 +1021,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M9");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -1084,7 +1084,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M10");
                 curMissions = PlayerPrefs.GetString("Missionrs");
@@ -1150,7 +1150,7 @@ public class LevelManager : MonoBehaviour
 
                 Play_WIN();
 
-                StartCoroutine(WaitThreeSeconds());
+                StartCoroutine(ShowWinAd());
 
                 PlayerPrefs.SetInt("TotalScore", scorePoints);
                 PlayerPrefs.SetString("Missionrs", "M11");
