@@ -53,8 +53,6 @@ public class PlayerController : MonoBehaviour
 	
 	
 
-	LevelManager lvl;
-	
 	System.Random randIdle;
 		
 	public string goForwardKey = "w";
