@@ -9,7 +9,7 @@ using Xunit;
 
 public class AdsTests {
     [Fact]
-    public void A1_LoadingSetsUpEveryNetworkOnAndroidAndOnlyUnityAdsElsewhere() {
+    public void LoadingSetsUpEveryNetworkOnAndroidAndOnlyUnityAdsElsewhere() {
         Engine.Reset();
         allAds.LoadAdsInterstitial();
         Assert.True(Advertisement.IsReady());
@@ -26,14 +26,14 @@ public class AdsTests {
     }
 
     [Fact]
-    public void A2_A3_EachShowTriesItsNetworkFirstThenFallsBackOneAdACall() {
+    public void EachShowTriesItsNetworkFirstThenFallsBackOneAdACall() {
         Assert.Equal(new[] { "Unity Ads", "AdMob interstitial", "" }, ShownInTurn(allAds.adMobIntWithUnity, 3));
         Assert.Equal(new[] { "Unity Ads", "AppTracker inapp", "" }, ShownInTurn(allAds.unityAds, 3));
         Assert.Equal(new[] { "AppLovin interstitial", "AppTracker inapp", "" }, ShownInTurn(allAds.appLovinAd, 3));
     }
 
     [Fact]
-    public void A4_A5_LeadboltOnlyOnAndroidAndChartboostAgainWhileAutoCaching() {
+    public void LeadboltOnlyOnAndroidAndChartboostAgainWhileAutoCaching() {
         Assert.Equal(new[] { "AppTracker inapp", "" }, ShownInTurn(allAds.leadboltAds, 2));
         Assert.Equal(new[] { "AppTracker video", "" }, ShownInTurn(allAds.leadboltVideoAds, 2));
         Assert.Equal(Enumerable.Repeat("Chartboost interstitial at Default", 2), ShownInTurn(allAds.chartboostAdsInter, 2));
@@ -45,7 +45,7 @@ public class AdsTests {
     }
 
     [Fact]
-    public void L3_AnAdShowsTwoSecondsAfterAWin() {
+    public void AnAdShowsTwoSecondsAfterAWin() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         Assert.Equal("", Shown(() => LevelTests.Kill(lvl, 5, 1)));

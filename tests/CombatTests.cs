@@ -3,7 +3,7 @@ using Xunit;
 
 public class CombatTests {
     [Fact]
-    public void E4_Attack2DealsDamage2OncePerTimeBetweenTakingDamage() {
+    public void Attack2DealsDamage2OncePerTimeBetweenTakingDamage() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         GameObject rabbit = lvl.WildAnimal[5];
@@ -21,7 +21,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void P4_JumpRisesAfterTheDelayWithGravityOffAndOnlyOnce() {
+    public void JumpRisesAfterTheDelayWithGravityOffAndOnlyOnce() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         Transform fox = lvl.OurPlayer.transform;
@@ -39,7 +39,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void P1_OneAttackAtATimeAndFire2Fire3OnlyWhenAllowed() {
+    public void OneAttackAtATimeAndFire2Fire3OnlyWhenAllowed() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         var fox = lvl.OurPlayer.GetComponent<PlayerController>();
@@ -64,7 +64,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void P2_EatingAfterAKillRewardsOnce() {
+    public void EatingAfterAKillRewardsOnce() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(40f);
         LevelTests.Kill(lvl, 5);
@@ -83,7 +83,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void P3_DieTakesOneLifeAndRestoresHealthAfterWaitAfterDeath() {
+    public void DieTakesOneLifeAndRestoresHealthAfterWaitAfterDeath() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         var fox = lvl.OurPlayer.GetComponent<PlayerController>();
@@ -102,7 +102,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void E1_HealthIsCappedAndRegeneratesOnlyWhenEnabled() {
+    public void HealthIsCappedAndRegeneratesOnlyWhenEnabled() {
         LevelManager lvl = LevelScene.Build();
         var cow = lvl.WildAnimal[0].GetComponent<Enemy>();
         cow.Health = 50;
@@ -118,7 +118,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void E2_APatrolGoesToItsPointAndTurnsBack() {
+    public void APatrolGoesToItsPointAndTurnsBack() {
         LevelManager lvl = LevelScene.Build();
         GameObject stag = lvl.WildAnimal[4];
         var enemy = stag.GetComponent<Enemy>();
@@ -143,7 +143,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void E3_TheFieldRousesOnlyAnAgressiveEnemyWhichHitsOnlyInReach() {
+    public void TheFieldRousesOnlyAnAgressiveEnemyWhichHitsOnlyInReach() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         LevelScene.Approach(lvl, lvl.WildAnimal[5]);
@@ -169,7 +169,7 @@ public class CombatTests {
     }
 
     [Fact]
-    public void E5_L7_AKillRewardsShowsTheEatBarAndCam2ThenHidesTheEnemy() {
+    public void AKillRewardsShowsTheEatBarAndCam2ThenHidesTheEnemy() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(7f);
         GameObject cow = lvl.WildAnimal[0];

@@ -7,7 +7,7 @@ using Xunit;
 
 public class LevelTests {
     [Fact]
-    public void L1_StartsM1OnEmptyPrefsAndASavedMissionOtherwise() {
+    public void StartsM1OnEmptyPrefsAndASavedMissionOtherwise() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         Assert.Equal("M1", lvl.curMissions);
@@ -33,7 +33,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L2_L3_ExamplePlaysM1ToItsWin() {
+    public void ExamplePlaysM1ToItsWin() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(7f);
         LevelScene.Hunt(lvl, lvl.WildAnimal[5]);
@@ -51,7 +51,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L2_L3_M4IsWonByKillingTheFox() {
+    public void M4IsWonByKillingTheFox() {
         LevelManager lvl = LevelScene.Build();
         PlayerPrefs.SetString("Missionrs", "M4");
         Engine.Step(0.05f);
@@ -63,7 +63,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L2_L3_M6EnteredFromM5NeedsTwoOfEachTarget() {
+    public void M6EnteredFromM5NeedsTwoOfEachTarget() {
         LevelManager lvl = LevelScene.Build();
         PlayerPrefs.SetString("Missionrs", "M5");
         Engine.Step(0.05f);
@@ -78,7 +78,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L10_BonusAddsItsAmountsAndIsGone() {
+    public void BonusAddsItsAmountsAndIsGone() {
         LevelManager lvl = LevelScene.Build();
         var bonus = new GameObject("Bonus");
         bonus.AddComponent<Collider>();
@@ -98,7 +98,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L4_L5_TimerRunsDownWarnsThenTimeOutFailsTheLevel() {
+    public void TimerRunsDownWarnsThenTimeOutFailsTheLevel() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(15f);
         Assert.Equal(0.9f, lvl.fuel.size, 2);
@@ -115,7 +115,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L6_L5_HitsLowerTheHealthBarWarnAndFailTheLevel() {
+    public void HitsLowerTheHealthBarWarnAndFailTheLevel() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         lvl.WildAnimal[3].GetComponent<Enemy>().Damage = 40;
@@ -138,7 +138,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L8_TheMateHidesAndShowsCanvas7ForFiveSeconds() {
+    public void TheMateHidesAndShowsCanvas7ForFiveSeconds() {
         LevelManager lvl = LevelScene.Build();
         Engine.Step(0.05f);
         var mate = new GameObject("Mate") { tag = "Canvasactive" };
@@ -154,7 +154,7 @@ public class LevelTests {
     }
 
     [Fact]
-    public void L9_TwoChildFoxesBroughtHomeWinM7() {
+    public void TwoChildFoxesBroughtHomeWinM7() {
         LevelManager lvl = LevelScene.Build();
         PlayerPrefs.SetString("Missionrs", "M7");
         Engine.Step(0.05f);

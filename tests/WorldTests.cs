@@ -4,7 +4,7 @@ using Xunit;
 
 public class WorldTests {
     [Fact]
-    public void W1_ATouchedPlatformIsGoneAfterCrashAfter() {
+    public void ATouchedPlatformIsGoneAfterCrashAfter() {
         Engine.Reset();
         var player = new GameObject("Fox") { tag = "Player" };
         player.AddComponent<Collider>();
@@ -20,7 +20,7 @@ public class WorldTests {
     }
 
     [Fact]
-    public void W2_GameOverLoopsItsMusicAndItsButtonsLoadScenes() {
+    public void GameOverLoopsItsMusicAndItsButtonsLoadScenes() {
         Engine.Reset();
         SceneManager.LoadScene(2);
         AudioSource music = ShowGameOver();
